@@ -154,6 +154,7 @@ public static class Scenes
 		pedals.pauseBtn = pedals.pauseTex = Tex("pauseBtn", 61, 60);
 		pedals.conBtn = Tex("continueBtn", 61, 60);
 		pedals.ingame = ingame;
+		pedals.driveScript = drive;
 	}
 }
 

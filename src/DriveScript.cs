@@ -25,6 +25,7 @@ public class DriveScript : MonoBehaviour
 	public ParticleSystem exhaustParticle;
 
 	public float EngineTorque = 600.0f;
+	public float BrakeTorque = 600.0f;
 	public float MaxEngineRPM = 3000.0f;
 	public float MinEngineRPM = 1000.0f;
 	public float EngineRPM = 0.0f;
@@ -58,11 +59,19 @@ public class DriveScript : MonoBehaviour
 		// = -150 torque.
 		BackLeftWheel.motorTorque = EngineTorque/GearRatio[CurrentGear] * -gasInput;
 		BackRightWheel.motorTorque = EngineTorque/GearRatio[CurrentGear] * -gasInput;
+		// The brake pedal brakes all four wheels.
+		FrontLeftWheel.brakeTorque = FrontRightWheel.brakeTorque = BackLeftWheel.brakeTorque = BackRightWheel.brakeTorque = brakeInput ? BrakeTorque : 0;
 		FrontLeftWheel.steerAngle = 40 * steeringInput.normalizedTurn;
 		FrontRightWheel.steerAngle = 40 * steeringInput.normalizedTurn;
 
 		// Gives 12 particles per second at 0 RPM and 10 at MaxEngineRPM (3000).
 		exhaustParticle.emissionRate = (-EngineRPM / MaxEngineRPM + 6)*2;
+	}
+
+	// Any collision of the tractor's body fails the level.
+	public void OnCollisionEnter (Collision collision)
+	{
+		ingame.hittedSomething = true;
 	}
 
 	/// <summary>

@@ -13,6 +13,8 @@ public class positioningGUI : MonoBehaviour {
 	public Texture2D pauseTex;
 	public Texture2D conBtn;
 	public ingameGUI ingame;
+	public DriveScript driveScript;
+	private bool reverse = false;
 
 	// Use this for initialization
 	public void Start () {
@@ -52,6 +54,22 @@ public class positioningGUI : MonoBehaviour {
 		brakePedal.transform.position = Camera.main.ScreenToViewportPoint(new Vector3((Screen.width-gasPedal.pixelInset.width-brakePedal.pixelInset.width),10,0));
 		transmissionControl.transform.position = Camera.main.ScreenToViewportPoint(new Vector3((Screen.width-transmissionControl.pixelInset.width),(Screen.height/2),0));
 
+	}
+
+	// The pedals drive while a touch is on them; a touch that begins on the transmission control
+	// switches between forward and reverse.
+	public void Update () {
+		driveScript.gasInput = 0;
+		driveScript.brakeInput = false;
+		for (int i = 0; i < Input.touchCount; i++) {
+			Touch touch = Input.GetTouch(i);
+			if (touch.phase == TouchPhase.Began && transmissionControl.HitTest(touch.position))
+				reverse = !reverse;
+			if (gasPedal.HitTest(touch.position))
+				driveScript.gasInput = reverse ? -1 : 1;
+			if (brakePedal.HitTest(touch.position))
+				driveScript.brakeInput = true;
+		}
 	}
 
 	public void OnGUI () {

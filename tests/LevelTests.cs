@@ -49,8 +49,7 @@ public class LevelTests : Play
 	{
 		Load("Level 2");
 		DriveScript drive = Get<DriveScript>("Tractor");
-		drive.gasInput = 1;
-		Run("wheels 500");
+		Run("hold 1223 610", "wheels 500");
 		Assert.Equal(2000, drive.EngineRPM, 1);
 		Assert.Equal(0, drive.CurrentGear);
 		Assert.Equal(-150, drive.BackLeftWheel.motorTorque, 1);
