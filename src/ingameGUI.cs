@@ -112,7 +112,7 @@ public class ingameGUI : MonoBehaviour
         else if (Application.loadedLevelName == "Level 4" && Time.timeSinceLevelLoad <= 5)
         {
             GUI.Label(new Rect(190, 70, 600, 150), "Reverse the trailer into the unloading place!", style);
-            GUI.Label(new Rect(1060, 140, 600, 150), "(" + Mathf.Round(10 - Time.timeSinceLevelLoad) + ")", countStyle);
+            GUI.Label(new Rect(1060, 140, 600, 150), "(" + Mathf.Round(5 - Time.timeSinceLevelLoad) + ")", countStyle);
         }
         else if (Application.loadedLevelName == "Level 6" && Time.timeSinceLevelLoad <= 5)
         {

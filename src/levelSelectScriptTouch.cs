@@ -32,11 +32,11 @@ public class levelSelectScriptTouch : MonoBehaviour
 	public Texture2D progressBar ;
 	public GUIStyle gui ;
 	/// <summary>
-	/// The reference is 800x1280, the portrait form of the main menu's 1280x800. tractorSelect uses
-	/// the same 800x1280.
+	/// The reference is 1280x800, the same as the main menu's. tractorSelect uses the same
+	/// 1280x800.
 	/// </summary>
-	public float originalWidth = 800f ;
-	public float originalHeight = 1280f ;
+	public float originalWidth = 1280f ;
+	public float originalHeight = 800f ;
 	private Vector3 scale ;
 	private AsyncOperation async ;
 	private System.Boolean showLoadingBar ;
@@ -44,7 +44,7 @@ public class levelSelectScriptTouch : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		// For example, a 1600x2560 screen gives a scale of 2, so a 138x126 button draws at 276x252
+		// For example, a 2560x1600 screen gives a scale of 2, so a 138x126 button draws at 276x252
 		// pixels.
 		this.scale.x = ((float)Screen.width) / this.originalWidth;
 		this.scale.y = ((float)Screen.height) / this.originalHeight;
@@ -157,7 +157,7 @@ public class levelSelectScriptTouch : MonoBehaviour
 		// high.
 		if (this.showLoadingBar && (object)this.async != null)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)750, (float)(Screen.width * 1), (float)50), this.progressBar);
+			GUI.DrawTexture(new Rect((float)0, (float)750, (float)(Screen.width * this.async.progress), (float)50), this.progressBar);
 		}
 		GUI.matrix = oldMatrix;
 		return;

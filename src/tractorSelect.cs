@@ -4,8 +4,8 @@ using System;
 [System.Serializable]
 public class tractorSelect : MonoBehaviour
 {
-	public float originalWidth = 800f ;
-	public float originalHeight = 1280f ;
+	public float originalWidth = 1280f ;
+	public float originalHeight = 800f ;
 	private Vector3 scale ;
 	public Transform mainMenuHandler ;
 	public Transform levelButtons ;
