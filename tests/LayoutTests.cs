@@ -24,34 +24,31 @@ public class LayoutTests : Play
 	[Fact]
 	public void PickerAndLevelGridLieOnTheLandscapeScreen()
 	{
-		PlayerPrefs.SetInt("acceptPolicy", 1);
 		for (int n = 2; n <= 15; n++)
 			PlayerPrefs.SetInt("Level " + n, 1);
-		Restart();
+		RestartAccepted();
 		Rect start = GUI.drawn.Single(d => d.content == "startGameBtn").rect;
 		Tap("startGameBtn");
 		AssertOnScreen();
 		Assert.Equal(start, GUI.drawn.Single(d => d.content == "backBtn").rect);
+		Tap("backBtn");
 
 		for (int n = 1; n <= 15; n++)
 		{
-			Run("tap 320 300");
+			OpenLevelGrid();
 			AssertOnScreen();
 			Tap("level" + n + "Btn");
 			Run("wait 1");
 			Assert.Equal("Level " + n, Application.loadedLevelName);
 			Load("mainMenu");
-			Tap("startGameBtn");
 		}
 	}
 
 	[Fact]
 	public void LoadingBarGrowsWithTheLoad()
 	{
-		PlayerPrefs.SetInt("acceptPolicy", 1);
-		Restart();
-		Tap("startGameBtn");
-		Run("tap 320 300");
+		RestartAccepted();
+		OpenLevelGrid();
 		Tap("level1Btn");
 		float width = GUI.drawn.Single(d => d.content == "progressBar").rect.width;
 		Run("wait 0.1");

@@ -28,8 +28,7 @@ public class MenuTests : Play
 	[Fact]
 	public void MenuButtonsRateSignInShowLeaderboardsAndStart()
 	{
-		PlayerPrefs.SetInt("acceptPolicy", 1);
-		Restart();
+		RestartAccepted();
 		Assert.Contains("OpenURL market://details?id=", Tap("rateGameBtn"));
 		Assert.Contains("OpenURL https://www.facebook.com/", Tap("sfbIcon"));
 		string said = Tap("leaderBoardBtn");
@@ -42,8 +41,7 @@ public class MenuTests : Play
 	[Fact]
 	public void TractorPickerTakesOnlyTapsOnATractor()
 	{
-		PlayerPrefs.SetInt("acceptPolicy", 1);
-		Restart();
+		RestartAccepted();
 		Tap("startGameBtn");
 		Run("tap 640 200");
 		Assert.Null(GameVars.tractorColor);
@@ -51,8 +49,7 @@ public class MenuTests : Play
 		Tap("backBtn");
 		Assert.True(Drawn("startGameBtn"));
 
-		Tap("startGameBtn");
-		Run("tap 320 300");
+		OpenLevelGrid();
 		Assert.Equal("Red", GameVars.tractorColor);
 		Assert.True(Drawn("level1Btn"));
 		Tap("backBtn");
@@ -64,11 +61,9 @@ public class MenuTests : Play
 	[Fact]
 	public void LevelGridLoadsOnlyUnlockedLevels()
 	{
-		PlayerPrefs.SetInt("acceptPolicy", 1);
 		PlayerPrefs.SetInt("Level 3", 1);
-		Restart();
-		Tap("startGameBtn");
-		Run("tap 320 300");
+		RestartAccepted();
+		OpenLevelGrid();
 		Assert.False(Drawn("level2Btn"));
 		Tap("levelLockedBtn");
 		Run("wait 1");
@@ -81,8 +76,7 @@ public class MenuTests : Play
 		Assert.Equal("Level 3", Application.loadedLevelName);
 
 		Load("mainMenu");
-		Tap("startGameBtn");
-		Run("tap 320 300");
+		OpenLevelGrid();
 		Tap("backBtn");
 		Assert.True(Drawn("startGameBtn"));
 	}

@@ -9,25 +9,39 @@ using UnityEngine;
 public abstract class Play : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
-	protected Engine engine;
+	Engine engine;
 
 	protected Play()
 	{
 		PlayerPrefs.path = Path.GetTempFileName();
-		Time.timeScale = 1;
-		GameVars.timesFailed = 0;
-		GameVars.tractorColor = null;
 		Console.SetOut(output);
 		Restart();
 	}
 
-	// A new run of the program on the same phone: PlayerPrefs are read again from their file.
+	// A new run of the program on the same phone: statics start afresh, PlayerPrefs are read again
+	// from their file.
 	protected void Restart()
 	{
 		PlayerPrefs.path = PlayerPrefs.path;
+		Time.timeScale = 1;
+		GameVars.timesFailed = 0;
+		GameVars.tractorColor = null;
 		GameVars.isLoggedIn = false;
 		Social.localUser = new UnityEngine.SocialPlatforms.Impl.LocalUser();
 		engine = new Engine();
+	}
+
+	protected void RestartAccepted()
+	{
+		PlayerPrefs.SetInt("acceptPolicy", 1);
+		Restart();
+	}
+
+	// From the menu: Start, then the red tractor.
+	protected void OpenLevelGrid()
+	{
+		Tap("startGameBtn");
+		Run("tap 320 300");
 	}
 
 	// Runs the commands and returns what they printed.
