@@ -198,8 +198,11 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out int v) ? v : defaultValue;
 
+		// Writes the file only when a value changes: some scripts set the same value every frame.
 		public static void SetInt(string key, int value)
 		{
+			if (Values.TryGetValue(key, out int old) && old == value)
+				return;
 			Values[key] = value;
 			File.WriteAllLines(file, Values.Select(p => p.Key + "\t" + p.Value));
 		}
