@@ -157,7 +157,7 @@ public class levelSelectScriptTouch : MonoBehaviour
 		// high.
 		if (this.showLoadingBar && (object)this.async != null)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)750, (float)(Screen.width * this.async.progress), (float)50), this.progressBar);
+			GUI.DrawTexture(new Rect((float)0, (float)750, (float)(this.originalWidth * this.async.progress), (float)50), this.progressBar);
 		}
 		GUI.matrix = oldMatrix;
 		return;
@@ -165,10 +165,11 @@ public class levelSelectScriptTouch : MonoBehaviour
 	
 	/// <summary>
 	/// The buttons set Game.level_name first, and that same string is the scene name loaded. A
-	/// scene must therefore be named exactly "Level N".
+	/// scene must therefore be named exactly "Level N". A tap while a load runs starts no other.
 	/// </summary>
 	public virtual void loadLevel()
 	{
+		if (this.showLoadingBar) return;
 		// The async load leaves this menu running, so OnGUI keeps drawing until the new scene
 		// replaces it.
 		async = Application.LoadLevelAsync(Game.level_name);
