@@ -53,7 +53,7 @@ public class MainMenuTouch : MonoBehaviour
 		// An unset key reads as 0, so the first acceptance always tries an automatic sign-in.
 		if (PlayerPrefs.GetInt("socialSignIn") == 0)
 		{
-			Social.localUser.Authenticate(new System.Action<bool>(this.OnAutoFirstTime));
+			Social.localUser.Authenticate(this.OnAutoFirstTime);
 		}
 		
 		return;
@@ -69,8 +69,8 @@ public class MainMenuTouch : MonoBehaviour
 	{
 		// Layout uses a 1280x800 reference. For example, a 1920x1200 screen gives a scale of 1.5
 		// on both axes.
-		this.scale.x = ((float)Screen.width) / this.originalWidth;
-		this.scale.y = ((float)Screen.height) / this.originalHeight;
+		this.scale.x = Screen.width / this.originalWidth;
+		this.scale.y = Screen.height / this.originalHeight;
 		this.scale.z = 1;
 		Matrix4x4 oldMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, this.scale);
@@ -78,29 +78,29 @@ public class MainMenuTouch : MonoBehaviour
 		{
 			// The start button ends 20 units left of the centre line at x 640, and the rate button
 			// starts at 660.
-			if (GUI.Button(new Rect((float)(640 - startGameBtn.width - 20), (float)635, (float)startGameBtn.width, (float)startGameBtn.height), this.startGameBtn, this.gui))
+			if (GUI.Button(new Rect(640 - startGameBtn.width - 20, 635, startGameBtn.width, startGameBtn.height), this.startGameBtn, this.gui))
 			{
 				this.gameObject.gameObject.SetActive(false);
 				this.mainCam.gameObject.SetActive(false);
 				this.tractorSelect.gameObject.SetActive(true);
 				GameVars.tractorColor = null;
 			}
-			if (GUI.Button(new Rect((float)660, (float)635, (float)rateGameBtn.width, (float)rateGameBtn.height), this.rateGameBtn, this.gui))
+			if (GUI.Button(new Rect(660, 635, rateGameBtn.width, rateGameBtn.height), this.rateGameBtn, this.gui))
 			{
-				Application.OpenURL(((string)(((string)("market://details?id=") + (string)("com.example.classictractor3dsilage")))));
+				Application.OpenURL("market://details?id=com.example.classictractor3dsilage");
 			}
-			if (GUI.Button(new Rect((float)10, (float)10, (float)leaderBoardBtn.width, (float)leaderBoardBtn.height), this.leaderBoardBtn, this.gui))
+			if (GUI.Button(new Rect(10, 10, leaderBoardBtn.width, leaderBoardBtn.height), this.leaderBoardBtn, this.gui))
 			{
 				if (!GameVars.isLoggedIn)
 				{
-					Social.localUser.Authenticate(new System.Action<bool>(this.OnAuthCB));
+					Social.localUser.Authenticate(this.OnAuthCB);
 				}
 				else
 				{
 					Social.ShowLeaderboardUI();
 				}
 			}
-			if (GUI.Button(new Rect((float)1206, (float)10, (float)sfbIcon.width, (float)sfbIcon.height), this.sfbIcon, this.gui))
+			if (GUI.Button(new Rect(1206, 10, sfbIcon.width, sfbIcon.height), this.sfbIcon, this.gui))
 			{
 				Application.OpenURL("https://www.facebook.com/ExampleGameStudio");
 			}

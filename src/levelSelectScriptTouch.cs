@@ -46,108 +46,108 @@ public class levelSelectScriptTouch : MonoBehaviour
 	{
 		// For example, a 2560x1600 screen gives a scale of 2, so a 138x126 button draws at 276x252
 		// pixels.
-		this.scale.x = ((float)Screen.width) / this.originalWidth;
-		this.scale.y = ((float)Screen.height) / this.originalHeight;
+		this.scale.x = Screen.width / this.originalWidth;
+		this.scale.y = Screen.height / this.originalHeight;
 		this.scale.z = 1;
 		Matrix4x4 oldMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, this.scale);
 		// Grid columns sit at x 180, 330, 480, 630, 780 and 930, which is 150 apart. Rows sit at y
 		// 110, 268 and 426, which is 158 apart. Each row holds six levels, so level 15 falls in
 		// the third column of the third row.
-		if (GUI.Button(new Rect((float)180, (float)110, (float)138, (float)126), this.level1Btn, this.gui))
+		if (GUI.Button(new Rect(180, 110, 138, 126), this.level1Btn, this.gui))
 		{
 			Game.level_name = "Level 1";
 			this.loadLevel();
 		}
 		// A locked level still draws a button with the locked texture, but its click result is
 		// discarded, so tapping it does nothing.
-		if (PlayerPrefs.GetInt("Level 2") == 0) GUI.Button(new Rect((float)330, (float)110, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)330, (float)110, (float)138, (float)126), this.level2Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 2") == 0) GUI.Button(new Rect(330, 110, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(330, 110, 138, 126), this.level2Btn, this.gui))
 		{
 			Game.level_name = "Level 2";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 3") == 0) GUI.Button(new Rect((float)480, (float)110, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)480, (float)110, (float)138, (float)126), this.level3Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 3") == 0) GUI.Button(new Rect(480, 110, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(480, 110, 138, 126), this.level3Btn, this.gui))
 		{
 			Game.level_name = "Level 3";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 4") == 0) GUI.Button(new Rect((float)630, (float)110, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)630, (float)110, (float)138, (float)126), this.level4Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 4") == 0) GUI.Button(new Rect(630, 110, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(630, 110, 138, 126), this.level4Btn, this.gui))
 		{
 			Game.level_name = "Level 4";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 5") == 0) GUI.Button(new Rect((float)780, (float)110, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)780, (float)110, (float)138, (float)126), this.level5Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 5") == 0) GUI.Button(new Rect(780, 110, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(780, 110, 138, 126), this.level5Btn, this.gui))
 		{
 			Game.level_name = "Level 5";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 6") == 0) GUI.Button(new Rect((float)930, (float)110, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)930, (float)110, (float)138, (float)126), this.level6Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 6") == 0) GUI.Button(new Rect(930, 110, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(930, 110, 138, 126), this.level6Btn, this.gui))
 		{
 			Game.level_name = "Level 6";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 7") == 0) GUI.Button(new Rect((float)180, (float)268, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)180, (float)268, (float)138, (float)126), this.level7Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 7") == 0) GUI.Button(new Rect(180, 268, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(180, 268, 138, 126), this.level7Btn, this.gui))
 		{
 			Game.level_name = "Level 7";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 8") == 0) GUI.Button(new Rect((float)330, (float)268, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)330, (float)268, (float)138, (float)126), this.level8Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 8") == 0) GUI.Button(new Rect(330, 268, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(330, 268, 138, 126), this.level8Btn, this.gui))
 		{
 			Game.level_name = "Level 8";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 9") == 0) GUI.Button(new Rect((float)480, (float)268, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)480, (float)268, (float)138, (float)126), this.level9Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 9") == 0) GUI.Button(new Rect(480, 268, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(480, 268, 138, 126), this.level9Btn, this.gui))
 		{
 			Game.level_name = "Level 9";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 10") == 0) GUI.Button(new Rect((float)630, (float)268, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)630, (float)268, (float)138, (float)126), this.level10Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 10") == 0) GUI.Button(new Rect(630, 268, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(630, 268, 138, 126), this.level10Btn, this.gui))
 		{
 			Game.level_name = "Level 10";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 11") == 0) GUI.Button(new Rect((float)780, (float)268, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)780, (float)268, (float)138, (float)126), this.level11Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 11") == 0) GUI.Button(new Rect(780, 268, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(780, 268, 138, 126), this.level11Btn, this.gui))
 		{
 			Game.level_name = "Level 11";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 12") == 0) GUI.Button(new Rect((float)930, (float)268, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)930, (float)268, (float)138, (float)126), this.level12Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 12") == 0) GUI.Button(new Rect(930, 268, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(930, 268, 138, 126), this.level12Btn, this.gui))
 		{
 			Game.level_name = "Level 12";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 13") == 0) GUI.Button(new Rect((float)180, (float)426, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)180, (float)426, (float)138, (float)126), this.level13Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 13") == 0) GUI.Button(new Rect(180, 426, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(180, 426, 138, 126), this.level13Btn, this.gui))
 		{
 			Game.level_name = "Level 13";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 14") == 0) GUI.Button(new Rect((float)330, (float)426, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)330, (float)426, (float)138, (float)126), this.level14Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 14") == 0) GUI.Button(new Rect(330, 426, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(330, 426, 138, 126), this.level14Btn, this.gui))
 		{
 			Game.level_name = "Level 14";
 			this.loadLevel();
 		}
-		if (PlayerPrefs.GetInt("Level 15") == 0) GUI.Button(new Rect((float)480, (float)426, (float)138, (float)126), this.levelLockedBtn, this.gui);
-		else if (GUI.Button(new Rect((float)480, (float)426, (float)138, (float)126), this.level15Btn, this.gui))
+		if (PlayerPrefs.GetInt("Level 15") == 0) GUI.Button(new Rect(480, 426, 138, 126), this.levelLockedBtn, this.gui);
+		else if (GUI.Button(new Rect(480, 426, 138, 126), this.level15Btn, this.gui))
 		{
 			Game.level_name = "Level 15";
 			this.loadLevel();
 		}
 		// Clearing the colour reopens tractor picking, because tractorSelect only accepts a tap
 		// while the colour is null.
-		if (GUI.Button(new Rect((float)800, (float)584, (float)backBtn.width, (float)backBtn.height), this.backBtn, this.gui))
+		if (GUI.Button(new Rect(800, 584, backBtn.width, backBtn.height), this.backBtn, this.gui))
 		{
 			GameVars.tractorColor = null;
 			this.gameObject.SetActive(false);
@@ -155,9 +155,9 @@ public class levelSelectScriptTouch : MonoBehaviour
 		}
 		// The bar appears only after loadLevel has started a load. It is drawn at y 750 and is 50
 		// high.
-		if (this.showLoadingBar && (object)this.async != null)
+		if (this.showLoadingBar && this.async != null)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)750, (float)(this.originalWidth * this.async.progress), (float)50), this.progressBar);
+			GUI.DrawTexture(new Rect(0, 750, this.originalWidth * this.async.progress, 50), this.progressBar);
 		}
 		GUI.matrix = oldMatrix;
 		return;

@@ -47,14 +47,14 @@ public class tractorSelect : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		this.scale.x = ((float)Screen.width) / this.originalWidth;
-		this.scale.y = ((float)Screen.height) / this.originalHeight;
+		this.scale.x = Screen.width / this.originalWidth;
+		this.scale.y = Screen.height / this.originalHeight;
 		this.scale.z = 1;
 		Matrix4x4 oldMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, this.scale);
-		GUI.Label(new Rect((float)280, (float)70, (float)600, (float)150), "Select your tractor by clicking on it :)", this.styleS);
+		GUI.Label(new Rect(280, 70, 600, 150), "Select your tractor by clicking on it :)", this.styleS);
 		// Back clears the pick and turns mainCam and the main menu handler back on.
-		if (GUI.Button(new Rect((float)(640 - backBtn.width - 20), (float)635, (float)backBtn.width, (float)backBtn.height), this.backBtn, this.styleS))
+		if (GUI.Button(new Rect(640 - backBtn.width - 20, 635, backBtn.width, backBtn.height), this.backBtn, this.styleS))
 		{
 			GameVars.tractorColor = null;
 			this.gameObject.SetActive(false);
