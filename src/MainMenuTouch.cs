@@ -35,8 +35,6 @@ public class MainMenuTouch : MonoBehaviour
 			Chartboost.showInterstitial(CBLocation.MainMenu);
 			PlayGamesPlatform.Activate();
 		}
-		
-		return;
 	}
 	
 	/// <summary>
@@ -55,14 +53,11 @@ public class MainMenuTouch : MonoBehaviour
 		{
 			Social.localUser.Authenticate(this.OnAutoFirstTime);
 		}
-		
-		return;
 	}
 	
 	public virtual void leanMorePolicy()
 	{
 		Application.OpenURL("http://www.example-games.example/privacy-policy.html");
-		return;
 	}
 	
 	public virtual void OnGUI()
@@ -80,7 +75,7 @@ public class MainMenuTouch : MonoBehaviour
 			// starts at 660.
 			if (GUI.Button(new Rect(640 - startGameBtn.width - 20, 635, startGameBtn.width, startGameBtn.height), this.startGameBtn, this.gui))
 			{
-				this.gameObject.gameObject.SetActive(false);
+				this.gameObject.SetActive(false);
 				this.mainCam.gameObject.SetActive(false);
 				this.tractorSelect.gameObject.SetActive(true);
 				GameVars.tractorColor = null;
@@ -107,7 +102,6 @@ public class MainMenuTouch : MonoBehaviour
 		}
 		// The matrix is restored so GUI drawn after this script is not scaled by it.
 		GUI.matrix = oldMatrix;
-		return;
 	}
 	
 	/// <summary>
@@ -126,8 +120,6 @@ public class MainMenuTouch : MonoBehaviour
 			GameVars.isLoggedIn = false;
 			PlayerPrefs.SetInt("socialSignIn",1);
 		}
-		
-		return;
 	}
 	
 	public virtual void OnAutoFirstTime(System.Boolean result)

@@ -9,7 +9,7 @@ public class WheelAlignment_Script : MonoBehaviour
 
 	public void FixedUpdate()
 	{
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 		// The ray reaches suspension travel plus the wheel radius. On a hit, the visual hub is
 		// placed one radius above the contact point. On a miss, the wheel keeps its last position.
 		if (Physics.Raycast(CorrespondingCollider.transform.position,-CorrespondingCollider.transform.up, out hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius))        //first checks to see if there is anything under the car body, if there is, sets it to a variable

@@ -160,7 +160,6 @@ public class levelSelectScriptTouch : MonoBehaviour
 			GUI.DrawTexture(new Rect(0, 750, this.originalWidth * this.async.progress, 50), this.progressBar);
 		}
 		GUI.matrix = oldMatrix;
-		return;
 	}
 	
 	/// <summary>

@@ -16,8 +16,8 @@ public class tractorSelect : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		UnityEngine.Ray ray;
-		UnityEngine.RaycastHit hit;
+		Ray ray;
+		RaycastHit hit;
 		// Only the Began phase of the first touch counts, and only while no colour is set. So a
 		// tap picks once, and later taps do nothing until Back clears the colour.
 		if (Input.touchCount > 0)
@@ -25,7 +25,6 @@ public class tractorSelect : MonoBehaviour
 			if (Input.GetTouch(0).phase == TouchPhase.Began && GameVars.tractorColor == null)
 			{
 				ray = this.tractorCam.ScreenPointToRay(Input.mousePosition);
-				hit = new UnityEngine.RaycastHit();
 				if (Physics.Raycast(ray,out hit))
 				{
 					// The colour comes from the name of the hit object. Hits on anything other
@@ -62,7 +61,6 @@ public class tractorSelect : MonoBehaviour
 			this.mainMenuHandler.gameObject.SetActive(true);
 		}
 		GUI.matrix = oldMatrix;
-		return;
 	}
 	
 	/// <summary>
@@ -73,6 +71,5 @@ public class tractorSelect : MonoBehaviour
 		this.gameObject.SetActive(false);
 		this.mainCam.gameObject.SetActive(true);
 		this.levelButtons.gameObject.SetActive(true);
-		return;
 	}
 }
